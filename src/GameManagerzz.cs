@@ -117,11 +117,11 @@ public class GameManagerzz : MonoBehaviour
 			TiltSensitivity.value = 0f;
 		}
 
-		// Stored levels 0 to 4 map to slider positions 0, 0.2, 0.5, 0.8 and 1. Each position falls
+		// Stored levels 0 to 4 map to slider positions 0, 0.3, 0.5, 0.8 and 1. Each position falls
 		// back into the same level band when Resume reads it.
 		if (PlayerPrefs.GetInt("Sensitivity") == 1)
 		{
-			TiltSensitivity.value = 0.2f;
+			TiltSensitivity.value = 0.3f;
 		}
 
 		if (PlayerPrefs.GetInt("Sensitivity") == 2)
@@ -302,7 +302,7 @@ public class GameManagerzz : MonoBehaviour
 	//=========To Select Next Level=========
 	public void Next()
 	{
-		// Clearing scene N unlocks the matching menu level key. Scene 8 unlocks nothing here.
+		// Clearing scene N unlocks the matching menu level key.
 		if (Application.loadedLevel == 2) 
 		{
 			PlayerPrefs.SetInt ("UnlockedLevel2", 1);
@@ -315,6 +315,10 @@ public class GameManagerzz : MonoBehaviour
 		else if (Application.loadedLevel == 6) 
 		{
 			PlayerPrefs.SetInt ("UnlockedLevel4", 1);
+		} 
+		else if (Application.loadedLevel == 8) 
+		{
+			PlayerPrefs.SetInt ("UnlockedLevel5", 1);
 		} 
 		else if (Application.loadedLevel == 9) 
 		{

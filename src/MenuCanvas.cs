@@ -218,8 +218,8 @@ public class MenuCanvas: MonoBehaviour
 	//LevelSelection==================
 	public void Level1()
 	{
-		// Level 1 is always open. The others load only when their unlock key is 1. No code in this
-		// file sets UnlockedLevel5, 9, 10 or 11.
+		// Level 1 is always open. The others load only when their unlock key is 1. No code sets
+		// UnlockedLevel9, 10 or 11.
 		StartCoroutine(Load());
 		Application.LoadLevel (1);
 	}

@@ -71,6 +71,12 @@ public class MenuScriptz : MonoBehaviour {
 
 				if(GUI.Button(new Rect(Screen.width*0.04f, Screen.height*0.49f,Screen.width*0.1f,Screen.height*0.07f),string.Empty,mySkin.customStyles[2]))
 				{
+					if((PlayerPrefs.GetString("Sound Status") == "True"))
+						{
+					gameObject.GetComponent<AudioSource>().PlayOneShot (btn_click, 20.0f);
+					}
+					StartCoroutine(Load());
+					Application.LoadLevel (1);
 				}
 		
 				if(GUI.Button(new Rect(Screen.width*0.04f, Screen.height*0.68f,Screen.width*0.12f,Screen.height*0.06f),string.Empty,mySkin.customStyles[9]))
