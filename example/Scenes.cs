@@ -127,10 +127,10 @@ public static class Scenes
 	static void Fill (MonoBehaviour script)
 	{
 		foreach (FieldInfo field in script.GetType ().GetFields (BindingFlags.Public | BindingFlags.Instance)) {
-			string name = Program.Find (field.Name) == null ? field.Name : script.gameObject.name + "." + field.Name;
-			if (field.GetValue (script) != null) {
+			if (field.GetValue (script) != null)
 				continue;
-			} else if (field.FieldType == typeof (GameObject)) {
+			string name = Program.Find (field.Name) == null ? field.Name : script.gameObject.name + "." + field.Name;
+			if (field.FieldType == typeof (GameObject)) {
 				field.SetValue (script, new GameObject (name));
 			} else if (field.FieldType == typeof (Transform)) {
 				field.SetValue (script, new GameObject (name).transform);
