@@ -103,14 +103,14 @@ public static class Program
 		now ["time scale"] = Time.timeScale.ToString ();
 		foreach (GameObject o in Engine.Objects) {
 			now [o.name] = o.activeSelf ? "shown" : "hidden";
-			if (o.GetComponent<Text> () != null)
-				now [o.name + " text"] = o.GetComponent<Text> ().text;
-			if (o.GetComponent<Scrollbar> () != null)
-				now [o.name + " bar"] = o.GetComponent<Scrollbar> ().size.ToString ("0.##");
-			if (o.GetComponent<Slider> () != null)
-				now [o.name + " slider"] = o.GetComponent<Slider> ().value.ToString ("0.##");
-			if (o.GetComponent<Camera> () != null)
-				now [o.name + " camera"] = o.GetComponent<Camera> ().enabled ? "on" : "off";
+			if (o.GetComponent<Text> () is Text text)
+				now [o.name + " text"] = text.text;
+			if (o.GetComponent<Scrollbar> () is Scrollbar bar)
+				now [o.name + " bar"] = bar.size.ToString ("0.##");
+			if (o.GetComponent<Slider> () is Slider slider)
+				now [o.name + " slider"] = slider.value.ToString ("0.##");
+			if (o.GetComponent<Camera> () is Camera view)
+				now [o.name + " camera"] = view.enabled ? "on" : "off";
 		}
 		return now;
 	}
