@@ -142,6 +142,7 @@ public class MenuCanvas: MonoBehaviour
 		{
 			isQuit = true;
 			isMainMenu = false;
+			isLevelSelection = false;
 		}
 	}
 

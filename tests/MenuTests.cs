@@ -35,12 +35,14 @@ public class MenuTests : Play
 	public void EscapeAsksBeforeQuitting ()
 	{
 		Load (0);
-		Do ("press Escape", "wait 0");
+		Do ("PlayClick", "press Escape", "wait 0");
 		Assert.True (Shown ("QuitSelection"));
+		Assert.False (Shown ("LevelSelection"));
 		Assert.False (Shown ("MainMenu"));
 		Do ("NoBtn");
 		Assert.False (Shown ("QuitSelection"));
 		Assert.True (Shown ("MainMenu"));
+		Assert.False (Shown ("LevelSelection"));
 		Do ("YesBtn");
 		Assert.True (Engine.Quitting);
 		Assert.Contains ("quit", Said ());
