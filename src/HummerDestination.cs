@@ -155,6 +155,7 @@ public class HummerDestination : MonoBehaviour
 			if (intrigger == false) 
 			{
 				agent.speed = 6;
+				CancelInvoke ("CarSpeed");
 				Invoke ("CarSpeed", 4.5f);
 			}
 				

@@ -75,8 +75,9 @@ public class SeAiHummer : MonoBehaviour {
 			var explosion = (GameObject)Instantiate (Metal_effectPrefab, position, rotation);
 			Destroy (explosion, 0.45f);
 			agent.speed = 6;
-			// Repeated hits each queue another restore, so speed returns 4.5 seconds after the
-			// first of them.
+			// A repeated hit drops the restore queued before it, so speed returns 4.5 seconds
+			// after the last of them.
+			CancelInvoke("CarSpeed");
 			Invoke("CarSpeed",4.5f);
 			if((PlayerPrefs.GetString("Sound Status") == "True"))
 				{

@@ -64,6 +64,7 @@ public class SetAiCar : MonoBehaviour {
 			var explosion = (GameObject)Instantiate (Metal_effectPrefab, position, rotation);
 			Destroy (explosion, 0.45f);
 			agent.speed = 0;
+			CancelInvoke("CarSpeed");
 			Invoke("CarSpeed",4.5f);
 			if((PlayerPrefs.GetString("Sound Status") == "True"))
 				{
@@ -79,6 +80,7 @@ public class SetAiCar : MonoBehaviour {
 			Quaternion rotation = Quaternion.FromToRotation (Vector3.up, contact.normal);
 			Vector3 position = contact.point;
 			agent.speed = 2;
+			CancelInvoke("CarSpeed");
 			Invoke("CarSpeed",4.5f);
 		}
 		

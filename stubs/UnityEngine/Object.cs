@@ -130,13 +130,26 @@ namespace UnityEngine
 	public class MonoBehaviour : Behaviour
 	{
 		internal bool awoken, started;
+		readonly Dictionary<string, int> cancels = new Dictionary<string, int> ();
 
 		/// <summary>
-		/// Calls that method after delay game seconds.
+		/// Calls that method after delay game seconds, unless CancelInvoke drops it before then.
 		/// </summary>
 		public void Invoke (string methodName, float time)
 		{
-			Engine.Later (time, () => Engine.Call (this, methodName));
+			int cancelled = cancels.GetValueOrDefault (methodName);
+			Engine.Later (time, () => {
+				if (cancels.GetValueOrDefault (methodName) == cancelled)
+					Engine.Call (this, methodName);
+			});
+		}
+
+		/// <summary>
+		/// Drops every queued Invoke of that method.
+		/// </summary>
+		public void CancelInvoke (string methodName)
+		{
+			cancels [methodName] = cancels.GetValueOrDefault (methodName) + 1;
 		}
 
 		/// <summary>
