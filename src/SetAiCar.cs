@@ -72,13 +72,9 @@ public class SetAiCar : MonoBehaviour {
 			}
 		}
 		
-		// Touching another AI car slows it to 2 with no sparks or sound; the contact values
-		// computed here are unused.
+		// Touching another AI car slows it to 2 with no sparks or sound.
 		if (other.gameObject.tag == "AICar") {
 			
-			ContactPoint contact = other.contacts [0];
-			Quaternion rotation = Quaternion.FromToRotation (Vector3.up, contact.normal);
-			Vector3 position = contact.point;
 			agent.speed = 2;
 			CancelInvoke("CarSpeed");
 			Invoke("CarSpeed",4.5f);
